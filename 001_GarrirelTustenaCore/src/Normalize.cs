@@ -182,16 +182,14 @@ namespace Garrirel.Tustena.Core
             conversionTable.Add('į', "i");
             conversionTable.Add('İ', "I");
             conversionTable.Add('ı', "i");
-            conversionTable.Add('Ĳ', "I");
-            conversionTable.Add('ĳ', "i");
+            conversionTable.Add('Ĳ', "IJ");
+            conversionTable.Add('ĳ', "ij");
             conversionTable.Add('Ĵ', "J");
             conversionTable.Add('ĵ', "j");
             conversionTable.Add('Ķ', "K");
             conversionTable.Add('ķ', "k");
             conversionTable.Add('ĸ', "k");
             conversionTable.Add('Ĺ', "L");
-            // Several small letters in these ranges map to capitals and some capitals map to small
-            // letters. The output's case is fixed by the table value, not by the input.
             conversionTable.Add('ĺ', "l");
             conversionTable.Add('Ļ', "L");
             conversionTable.Add('ļ', "l");
@@ -311,7 +309,7 @@ namespace Garrirel.Tustena.Core
             conversionTable.Add('Ʈ', "T");
             conversionTable.Add('Ư', "U");
             conversionTable.Add('ư', "u");
-            conversionTable.Add('Ʊ', "u");
+            conversionTable.Add('Ʊ', "U");
             conversionTable.Add('Ʋ', "V");
             conversionTable.Add('Ƴ', "Y");
             conversionTable.Add('ƴ', "y");
@@ -319,7 +317,7 @@ namespace Garrirel.Tustena.Core
             conversionTable.Add('ƶ', "z");
             conversionTable.Add('Ʒ', "Z");
             conversionTable.Add('Ƹ', "Z");
-            conversionTable.Add('ƹ', "Z");
+            conversionTable.Add('ƹ', "z");
             conversionTable.Add('ƺ', "z");
             conversionTable.Add('ƻ', "2");
             conversionTable.Add('Ƽ', "5");
@@ -335,8 +333,8 @@ namespace Garrirel.Tustena.Core
             // capital, title-case or small form may each produce a different-case pair.
             conversionTable.Add('Ǆ', "DZ");
             conversionTable.Add('ǅ', "DZ");
-            conversionTable.Add('ǆ', "d");
-            conversionTable.Add('Ǉ', "Lj");
+            conversionTable.Add('ǆ', "dz");
+            conversionTable.Add('Ǉ', "LJ");
             conversionTable.Add('ǈ', "Lj");
             conversionTable.Add('ǉ', "lj");
             conversionTable.Add('Ǌ', "NJ");
@@ -376,15 +374,15 @@ namespace Garrirel.Tustena.Core
             conversionTable.Add('Ǭ', "O");
             conversionTable.Add('ǭ', "o");
             conversionTable.Add('Ǯ', "Z");
-            conversionTable.Add('ǯ', "Z");
+            conversionTable.Add('ǯ', "z");
             conversionTable.Add('ǰ', "j");
             conversionTable.Add('Ǳ', "DZ");
             conversionTable.Add('ǲ', "DZ");
             conversionTable.Add('ǳ', "dz");
             conversionTable.Add('Ǵ', "G");
             conversionTable.Add('ǵ', "g");
-            conversionTable.Add('Ƕ', "hv");
-            conversionTable.Add('Ƿ', "w");
+            conversionTable.Add('Ƕ', "HV");
+            conversionTable.Add('Ƿ', "W");
             conversionTable.Add('Ǹ', "N");
             conversionTable.Add('ǹ', "n");
             conversionTable.Add('Ǻ', "A");
@@ -900,8 +898,8 @@ namespace Garrirel.Tustena.Core
             // The keys from this line down are look-alike symbols, fullwidth letters and
             // ligatures. They are distinct code points from the plain ASCII letters, which is why
             // they can share values with earlier entries without a duplicate-key error.
-            conversionTable.Add('K', "K"); // Kelvin sign
-            conversionTable.Add('Å', "A"); // Ångström sign
+            conversionTable.Add('\u212A', "K"); // Kelvin sign
+            conversionTable.Add('\u212B', "A"); // Ångström sign
             conversionTable.Add('ℬ', "B"); // Script capital B
             conversionTable.Add('ℭ', "C"); // Black-letter capital C
             conversionTable.Add('ℯ', "e");
@@ -909,8 +907,8 @@ namespace Garrirel.Tustena.Core
             conversionTable.Add('ℱ', "F"); // Script capital F
             conversionTable.Add('Ⅎ', "F"); // Turned capital F
             conversionTable.Add('ℳ', "M"); // Script capital M
-            conversionTable.Add('ℴ', "0"); // Script small o
-            conversionTable.Add('℺', "0"); // Rotated capital Q
+            conversionTable.Add('ℴ', "o"); // Script small o
+            conversionTable.Add('℺', "Q"); // Rotated capital Q
             conversionTable.Add('⅁', "G"); // Turned sans-serif capital G
             conversionTable.Add('⅂', "L"); // Turned sans-serif capital L
             conversionTable.Add('⅃', "L"); // Reversed sans-serif capital L
