@@ -82,7 +82,7 @@ namespace Garrirel.Tustena.Setup
 		private static bool UpdateDB(int version, string connectionString) {
 			string path = HttpContext.Current.Server.MapPath("~/install/sql");
 
-			string query = String.Format("tustena_x.sql",version+1);
+			string query = String.Format("tustena_{0}.sql",version+1);
 			string errString = null;
 
 			if (query != null)
