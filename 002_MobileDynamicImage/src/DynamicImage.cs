@@ -206,8 +206,6 @@ namespace MobileDynamicImage
 
 			//DETERMINE target format, format type, color capable
 			ImageFormatType targetType = determineMimeType();
-			// Colour capability only affects generation, not the cached file name, so a colour and
-			// a monochrome device asking for the same size and format share one cached file.
 			Boolean isColorDevice = determineColorDevice();
 
 			//DETERMINE calculated size
@@ -216,12 +214,14 @@ namespace MobileDynamicImage
 				ScaleBasedOn,
 				ScalePercent,
 				MaintainAspectRatio);
+			if(!AutoSizeImage)
+				sizeTarget = imgLoadedImage.Size;
 
 			//DETERMINE new dynamic image name
 			Boolean isWebImage = DynamicImageSource.StartsWith("http://");
 
-			// The file name encodes size, format and, for WBMP, dither settings; it is the cache
-			// key checked below.
+			// The file name encodes size, format and, for a monochrome device, dither settings; it is
+			// the cache key checked below.
 			string strDynamicImageName = determineDynamicImageName(sizeTarget,
 				targetType,
 				isWebImage);
@@ -307,12 +307,14 @@ namespace MobileDynamicImage
 			} 
 			else 
 			{
-				// Only backslash separators are searched; with none, nStart is 0 and the name
+				// Backslash and slash both separate folders; with none, nStart is 0 and the name
 				// starts at the beginning of the source string.
-				nStart = DynamicImageSource.LastIndexOf("\\") + 1;
-				// If the source has no period, nEnd becomes negative and Substring throws.
+				nStart = DynamicImageSource.LastIndexOfAny(new char[] {'\\', '/'}) + 1;
 				// Example: "C:\img\logo.png" gives nStart 7, nEnd 4, name "logo".
 				nEnd = DynamicImageSource.LastIndexOf(".") - nStart;
+				// With no period in the last fragment the whole fragment is the name.
+				if(nEnd < 0)
+					nEnd = DynamicImageSource.Length - nStart;
 				strDynamicImageName = DynamicImageSource.Substring(nStart,nEnd);
 			}   
 
@@ -321,11 +323,12 @@ namespace MobileDynamicImage
 
 			
 
-			// Dither information is only relevent if the image is a wireless bitmap
-			if (targetFormat == ImageFormatType.WBMP)  
+			// Dither information is only relevent if the device is monochrome, so it also keeps a
+			// colour and a monochrome device of the same size and format apart
+			if (!determineColorDevice())  
             {
 				// GetHashCode on these enums gives their underlying numeric values, so each dither
-				// and brightness pair gets its own cached WBMP.
+				// and brightness pair gets its own cached file.
 				strDynamicImageName = strDynamicImageName +
 					"_D" + ImageDitherMethod.GetHashCode()  +
 					"_B" + ImageBrightness.GetHashCode();

@@ -16,9 +16,8 @@ namespace MobileDynamicImage
     {
       DynamicImage c = (DynamicImage)component;
       DynamicImageEditor fe = new DynamicImageEditor(c);
-      fe.ShowDialog();
-      // Reports a change whatever the dialog result.
-      return true;
+      // Reports a change only when the dialog was closed with OK.
+      return fe.ShowDialog() == System.Windows.Forms.DialogResult.OK;
     }
   }
 }

@@ -21,6 +21,18 @@ namespace MobileDynamicImage
     private DynamicImage _control ;
     private Size _targetsize;
     private bool _refresh;
+
+    /// <summary>
+    /// Takes the control from the host and names the first preview file; previews are sized for a
+    /// 240 by 320 handheld screen.
+    /// </summary>
+    public override void Initialize(IComponent component)
+    {
+      base.Initialize(component);
+      _control = (DynamicImage)component;
+      _targetsize = new Size(240, 320);
+      GenerateFileName();
+    }
  
     public override DesignerVerbCollection Verbs 
     {

@@ -223,10 +223,9 @@ namespace MobileDynamicImage
         /// <param name="e">Events arguments for this event.</param>
         private void imageSourceBrowseButton_Click(object sender, System.EventArgs e)
         {            
-            // The dialog result is not checked. If the dialog is cancelled, FileName keeps its
-            // earlier value, so an earlier valid choice is applied again and an empty one shows
-            // the error.
-            imageSourceFileDialog.ShowDialog();
+            // A cancelled dialog leaves the source as it was.
+            if(imageSourceFileDialog.ShowDialog() != DialogResult.OK)
+                return;
             if(File.Exists(imageSourceFileDialog.FileName))
             {
                 imageSourceFileTextBox.Text = imageSourceFileDialog.FileName;

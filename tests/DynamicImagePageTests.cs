@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GarrirelTustena.Tests
+{
+    /// <summary>
+    /// The 002 example as served, with a few more pages and one more device beside its own.
+    /// </summary>
+    public class DynamicImageSite : IDisposable
+    {
+        public readonly WebSite Site = new WebSite("002_MobileDynamicImage/example", folder =>
+        {
+            string images = Path.Combine(folder, "DynamicImages");
+            if (Directory.Exists(images))
+                Directory.Delete(images, true);
+            Directory.CreateDirectory(images);
+            File.Copy(Path.Combine(folder, "picture.png"), Path.Combine(folder, "picture"));
+            string page = File.ReadAllText(Path.Combine(folder, "Default.aspx"));
+            File.WriteAllText(Path.Combine(folder, "NoAutoSize.aspx"), page.Replace("runat=\"server\" ", "runat=\"server\" AutoSizeImage=\"false\" "));
+            File.WriteAllText(Path.Combine(folder, "NoPeriod.aspx"), page.Replace("~/picture.png", "~/picture"));
+            File.WriteAllText(Path.Combine(folder, "Missing.aspx"), page.Replace("~/picture.png", "~/missing.png"));
+            File.WriteAllText(Path.Combine(folder, "App_Browsers", "test.browser"),
+                "<browsers><browser id=\"MonoHandheld\" parentID=\"Default\"><identification><userAgent match=\"MonoHandheld\" /></identification><capabilities>" +
+                "<capability name=\"screenPixelsWidth\" value=\"240\" /><capability name=\"screenPixelsHeight\" value=\"320\" />" +
+                "<capability name=\"preferredImageMime\" value=\"image/png\" /><capability name=\"isColor\" value=\"false\" /></capabilities></browser></browsers>");
+        });
+
+        public void Dispose()
+        {
+            Site.Dispose();
+        }
+    }
+
+    public class DynamicImagePageTests : IClassFixture<DynamicImageSite>
+    {
+        readonly WebSite site;
+
+        public DynamicImagePageTests(DynamicImageSite fixture)
+        {
+            site = fixture.Site;
+        }
+
+        string ImageUrl(string page, string userAgent)
+        {
+            return Regex.Match(site.Get(page, userAgent), "<img src=\"([^\"]*)\"").Groups[1].Value;
+        }
+
+        KeyValuePair<string, byte[]> Image(string page, string userAgent)
+        {
+            return site.Fetch("/" + ImageUrl(page, userAgent), null, null);
+        }
+
+        static Size PngSize(KeyValuePair<string, byte[]> image)
+        {
+            Assert.Equal("image/png", image.Key);
+            return System.Drawing.Image.FromStream(new MemoryStream(image.Value)).Size;
+        }
+
+        [Fact]
+        public void EachDeviceGetsTheImageInItsFormatSizedForItsScreen()
+        {
+            string url = ImageUrl("/Default.aspx", "WapPhone/1.0");
+            KeyValuePair<string, byte[]> phone = site.Fetch("/" + url, null, null);
+            Assert.Equal("image/vnd.wap.wbmp", phone.Key);
+            Assert.Equal(new byte[] { 0, 0, 87, 65 }, new ArraySegment<byte>(phone.Value, 0, 4));
+            Assert.Equal(4 + 11 * 65, phone.Value.Length);
+            Assert.Equal(new Size(240, 180), PngSize(Image("/Default.aspx", "ColorHandheld/1.0")));
+            Assert.Equal(phone.Value, File.ReadAllBytes(Path.Combine(site.Folder, url)));
+        }
+
+        [Fact]
+        public void SecondRenderServesTheSavedFile()
+        {
+            string url = ImageUrl("/NoAutoSize.aspx", "WapPhone/1.0");
+            File.WriteAllBytes(Path.Combine(site.Folder, url), new byte[] { 0, 0, 1, 1, 0 });
+            Assert.Equal(url, ImageUrl("/NoAutoSize.aspx", "WapPhone/1.0"));
+            Assert.Equal(new byte[] { 0, 0, 1, 1, 0 }, site.Fetch("/" + url, null, null).Value);
+        }
+
+        [Fact]
+        public void ColourAndMonochromeDevicesOfOneSizeAndFormatGetTheirOwnFiles()
+        {
+            string colour = ImageUrl("/Default.aspx", "ColorHandheld/1.0");
+            string mono = ImageUrl("/Default.aspx", "MonoHandheld/1.0");
+            Assert.NotEqual(colour, mono);
+            Bitmap bitmap = (Bitmap)System.Drawing.Image.FromFile(Path.Combine(site.Folder, mono));
+            for (int x = 0; x < bitmap.Width; x += 7)
+                Assert.Contains(bitmap.GetPixel(x, bitmap.Height / 2).ToArgb(), new[] { Color.Black.ToArgb(), Color.White.ToArgb() });
+        }
+
+        [Fact]
+        public void AutoSizeOffKeepsTheSourceSize()
+        {
+            Assert.Equal(new Size(200, 150), PngSize(Image("/NoAutoSize.aspx", "ColorHandheld/1.0")));
+        }
+
+        [Fact]
+        public void SourceWithoutPeriodIsNamedByItsLastPathFragment()
+        {
+            Assert.Equal("DynamicImages/picture_H180_W240.PNG", ImageUrl("/NoPeriod.aspx", "ColorHandheld/1.0"));
+        }
+
+        [Fact]
+        public void MissingSourceGivesTheRenderError()
+        {
+            WebException error = Assert.Throws<WebException>(() => site.Get("/Missing.aspx", "ColorHandheld/1.0"));
+            Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
+        }
+    }
+}
