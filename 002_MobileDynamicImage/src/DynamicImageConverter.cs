@@ -56,7 +56,7 @@ namespace MobileDynamicImage
 		/// </summary>
 		public static System.Drawing.Image GenerateImage(System.Drawing.Image image, Size size, bool isColorDevice, DitherMethod ditherMethod, Brightness brightness)
 		{
-			Bitmap result = new Bitmap(size.Width, size.Height, PixelFormat.Format24bppRgb);
+			Bitmap result = new Bitmap(size.Width, size.Height);
 			using (Graphics graphics = Graphics.FromImage(result))
 			{
 				graphics.Clear(Color.White);

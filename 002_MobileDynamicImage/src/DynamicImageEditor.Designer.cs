@@ -47,9 +47,6 @@ namespace MobileDynamicImage
 			this.scalePanel.SuspendLayout();
 			this.transofrmGroupBox.SuspendLayout();
 			this.brightnessPanel.SuspendLayout();
-			this.ericssonPictureBox.SuspendLayout();
-			this.nokiaPictureBox.SuspendLayout();
-			this.iPaqPictureBox.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.scalePercent)).BeginInit();
 			this.SuspendLayout();
 			//
@@ -227,12 +224,11 @@ namespace MobileDynamicImage
 			this.ericssonPictureBox.Location = new System.Drawing.Point(360, 12);
 			this.ericssonPictureBox.Size = new System.Drawing.Size(160, 236);
 			this.ericssonPictureBox.Name = "ericssonPictureBox";
-			this.ericssonPictureBox.Controls.Add(this.ericssonPreviewPictureBox);
 			//
 			// ericssonPreviewPictureBox
 			//
 			this.ericssonPreviewPictureBox.BackColor = System.Drawing.Color.White;
-			this.ericssonPreviewPictureBox.Location = new System.Drawing.Point(16, 38);
+			this.ericssonPreviewPictureBox.Location = new System.Drawing.Point(376, 50);
 			this.ericssonPreviewPictureBox.Size = new System.Drawing.Size(128, 160);
 			this.ericssonPreviewPictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
 			this.ericssonPreviewPictureBox.Name = "ericssonPreviewPictureBox";
@@ -243,12 +239,11 @@ namespace MobileDynamicImage
 			this.nokiaPictureBox.Location = new System.Drawing.Point(532, 12);
 			this.nokiaPictureBox.Size = new System.Drawing.Size(208, 284);
 			this.nokiaPictureBox.Name = "nokiaPictureBox";
-			this.nokiaPictureBox.Controls.Add(this.nokiaPreviewPictureBox);
 			//
 			// nokiaPreviewPictureBox
 			//
 			this.nokiaPreviewPictureBox.BackColor = System.Drawing.Color.White;
-			this.nokiaPreviewPictureBox.Location = new System.Drawing.Point(16, 38);
+			this.nokiaPreviewPictureBox.Location = new System.Drawing.Point(548, 50);
 			this.nokiaPreviewPictureBox.Size = new System.Drawing.Size(176, 208);
 			this.nokiaPreviewPictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
 			this.nokiaPreviewPictureBox.Name = "nokiaPreviewPictureBox";
@@ -259,12 +254,11 @@ namespace MobileDynamicImage
 			this.iPaqPictureBox.Location = new System.Drawing.Point(752, 12);
 			this.iPaqPictureBox.Size = new System.Drawing.Size(272, 412);
 			this.iPaqPictureBox.Name = "iPaqPictureBox";
-			this.iPaqPictureBox.Controls.Add(this.iPaqPreviewPictureBox);
 			//
 			// iPaqPreviewPictureBox
 			//
 			this.iPaqPreviewPictureBox.BackColor = System.Drawing.Color.White;
-			this.iPaqPreviewPictureBox.Location = new System.Drawing.Point(16, 46);
+			this.iPaqPreviewPictureBox.Location = new System.Drawing.Point(768, 58);
 			this.iPaqPreviewPictureBox.Size = new System.Drawing.Size(240, 320);
 			this.iPaqPreviewPictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
 			this.iPaqPreviewPictureBox.Name = "iPaqPreviewPictureBox";
@@ -283,14 +277,17 @@ namespace MobileDynamicImage
 			// DynamicImageEditor
 			//
 			this.ClientSize = new System.Drawing.Size(1036, 436);
+			this.Controls.Add(this.ericssonPreviewPictureBox);
+			this.Controls.Add(this.nokiaPreviewPictureBox);
+			this.Controls.Add(this.iPaqPreviewPictureBox);
+			this.Controls.Add(this.ericssonPictureBox);
+			this.Controls.Add(this.nokiaPictureBox);
+			this.Controls.Add(this.iPaqPictureBox);
 			this.Controls.Add(this.FileInfoGroupBox);
 			this.Controls.Add(this.scalingGroupBox);
 			this.Controls.Add(this.transofrmGroupBox);
 			this.Controls.Add(this.okButton);
 			this.Controls.Add(this.cancelButton);
-			this.Controls.Add(this.ericssonPictureBox);
-			this.Controls.Add(this.nokiaPictureBox);
-			this.Controls.Add(this.iPaqPictureBox);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -303,9 +300,6 @@ namespace MobileDynamicImage
 			this.scalePanel.ResumeLayout(false);
 			this.transofrmGroupBox.ResumeLayout(false);
 			this.brightnessPanel.ResumeLayout(false);
-			this.ericssonPictureBox.ResumeLayout(false);
-			this.nokiaPictureBox.ResumeLayout(false);
-			this.iPaqPictureBox.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 		#endregion
