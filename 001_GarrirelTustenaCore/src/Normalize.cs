@@ -17,7 +17,9 @@ namespace Garrirel.Tustena.Core
         {
             string returnVal = string.Empty;
             // The table is built on the first call and kept in a static field, so every later call
-            // reuses it for the life of the application domain.
+            // reuses it for the life of the application domain. The lock makes a second thread wait
+            // until the first has filled the table.
+            lock (tableLock)
             if (conversionTable == null)
                 InitConversionTable();
             // A null argument throws NullReferenceException when Length is read. An empty string
@@ -39,6 +41,7 @@ namespace Garrirel.Tustena.Core
         #region Funzioni
 
         private static System.Collections.Hashtable conversionTable;
+        private static readonly object tableLock = new object();
         /// <summary>
         /// This method builds the table only while the static field is still null and hands back
         /// the shared instance. NormalizeLatin calls it only for the side effect of filling the
