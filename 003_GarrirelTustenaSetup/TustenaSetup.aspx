@@ -20,7 +20,7 @@
 		<p><asp:Label id="LblError" runat="server" /></p>
 	</asp:Panel>
 	<asp:Panel id="AlreadyExists" runat="server" Visible="false">
-		<p>The database already holds the Tustena tables, but this application has not been set up yet. Continue to update it.</p>
+		<p>The database already holds the Tustena tables, but this application has not been set up yet. Continue to set it up on this database.</p>
 		<asp:Button id="Continue" runat="server" Text="Continue" />
 	</asp:Panel>
 	<asp:Panel id="NotFirstSetup" runat="server" Visible="false">

@@ -109,7 +109,7 @@ namespace GarrirelTustena.Tests
         }
 
         [Fact]
-        public void InstalledSchemaWithoutSetupDateShowsAlreadyExistsAndContinueGoesOn()
+        public void InstalledSchemaWithoutSetupDateShowsAlreadyExistsAndContinueKeepsItAndRecordsTheSetup()
         {
             Sql(database, "CREATE TABLE Version (Version varchar(20)); INSERT INTO Version VALUES ('0')");
             using (WebSite site = new WebSite("003_GarrirelTustenaSetup", null))
@@ -118,8 +118,12 @@ namespace GarrirelTustena.Tests
                 Assert.Contains("id=\"AlreadyExists\"", page);
                 Assert.DoesNotContain("id=\"DBLogin\"", page);
                 page = site.PostBack(Page, page, "Continue=Continue");
-                Assert.Contains("id=\"AlreadyExists\"", page);
+                Assert.DoesNotContain("id=\"AlreadyExists\"", page);
                 Assert.DoesNotContain("id=\"DBLogin\"", page);
+                Assert.DoesNotContain("id=\"Critical\"", page);
+                Assert.Contains("key=\"SetupDate\"", File.ReadAllText(Path.Combine(site.Folder, "web.config")));
+                Assert.Equal("0", Sql(database, "SELECT max(Version) FROM Version"));
+                Assert.Contains("tustena_1.sql", Login(site, "tustena"));
             }
         }
 
@@ -148,6 +152,8 @@ namespace GarrirelTustena.Tests
                 string page = Login(site, "tustena");
                 Assert.Contains("Error during Database UPDATE activity", page);
                 Assert.Contains("tustena_3.sql", page);
+                Sql(database, "ALTER TABLE Version ALTER COLUMN Version TYPE int USING Version::int");
+                Assert.Contains("tustena_3.sql", Login(site, "tustena"));
             }
         }
 

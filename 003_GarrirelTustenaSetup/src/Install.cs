@@ -30,12 +30,12 @@ namespace Garrirel.Tustena.Setup
 		
 		
 		
-		internal static InstallState InstallApplication(int version, string connectionString) 
+		internal static InstallState InstallApplication(int version, string connectionString, bool keepDatabase) 
 		{
 			if (ConfigurationSettings.AppSettings["SetupDate"] == null) {
-				if (version == -1) {
-					// Database not created.
-					if (!MakeNewDB(connectionString))
+				if (version == -1 || keepDatabase) {
+					// Database not created, or the one there is kept.
+					if (!keepDatabase && !MakeNewDB(connectionString))
 						return InstallState.InstallError;
 
 					XmlDocument xmlDoc;

@@ -47,7 +47,11 @@ namespace Garrirel.Tustena.Setup
 					catch (Exception e){ 
 						errString += "<br>SQL DB Error executing command: "+sql+"<br>ERROR Reported: "+e.Message; 
 						error = true; 						
-						trans.Rollback();
+						try{
+							trans.Rollback();
+						}catch{
+							// A server that aborted the transaction has rolled it back already.
+						}
 						break;
 					} 
 				}

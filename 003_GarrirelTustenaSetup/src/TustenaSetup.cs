@@ -30,6 +30,7 @@ namespace Garrirel.Tustena.Setup
 		protected System.Web.UI.WebControls.Literal LblCriticalError;
 		protected System.Web.UI.WebControls.Panel Critical;
 		protected System.Web.UI.WebControls.Label LblError;
+		bool keepDatabase;
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -67,6 +68,9 @@ namespace Garrirel.Tustena.Setup
 					return;
 				}
 			}
+			else if (!DBLogin.Visible)
+				// A Continue button posted back: its handler goes on with the connection kept from the login.
+				return;
 
 			if (connectionString == null)
 				connectionString = MakeSqlConnectionString(TxtServerName.Text,TxtDatabase.Text,TxtUsername.Text,TxtPassword.Text,false);	
@@ -87,9 +91,8 @@ namespace Garrirel.Tustena.Setup
 
 		void DBokContinue(string version, string connectionString)
 		{
-			Response.Write(">" + version);
 			try{
-				switch(Install.InstallApplication(int.Parse(version), connectionString))
+				switch(Install.InstallApplication(int.Parse(version), connectionString, keepDatabase))
 				{
 					case Install.InstallState.WriteError:
 						DBLogin.Visible=false;
@@ -184,7 +187,9 @@ namespace Garrirel.Tustena.Setup
 
 			try{
 				cn.Open();
-				version = (cmd.ExecuteScalar() as string);
+				object max = cmd.ExecuteScalar();
+				if (max != null && max != DBNull.Value)
+					version = max.ToString();
 				
 			}catch(Exception e){
 				LblError.Text="Database error: "+e.Message;
@@ -211,6 +216,8 @@ namespace Garrirel.Tustena.Setup
 
 		private void Continue_Click(object sender, EventArgs e)
 		{
+			// Continue on AlreadyExists keeps the database that is there and records the setup.
+			keepDatabase = sender == Continue;
 			DBokContinue("0",ViewState["connection"].ToString());
 		}
 

@@ -25,8 +25,9 @@ namespace Garrirel.Tustena.Setup
 		}
 
 		public string SaveConfig(XmlDocument xmlDoc) {
+			XmlTextWriter xtw = null;
 			try{
-				XmlTextWriter xtw = new XmlTextWriter(WebConfigPath, null);
+				xtw = new XmlTextWriter(WebConfigPath, null);
 				xtw.Formatting = Formatting.Indented;
 				xmlDoc.WriteTo(xtw);
 				xtw.Flush();
@@ -34,13 +35,16 @@ namespace Garrirel.Tustena.Setup
 				return null;
 			}catch(Exception e){
 				return e.Message;
+			}finally{
+				if (xtw != null)
+					xtw.Close();
 			}
 		}
 
 		public XmlDocument AddAppSetting(XmlDocument xmlDoc, string key, string value) {
 			XmlNode rootNode = xmlDoc.SelectSingleNode("//appSettings");
 			if (rootNode != null) {
-				XmlNode foundNode = rootNode.SelectSingleNode(string.Format("//add[@key='{0}']", key));
+				XmlNode foundNode = rootNode.SelectSingleNode(string.Format("add[@key='{0}']", key));
 				if (foundNode != null) {
 					XmlElement foundElement = (XmlElement)foundNode;
 					foundElement.SetAttribute("value", value);
@@ -57,7 +61,7 @@ namespace Garrirel.Tustena.Setup
 		public XmlDocument RemoveAppSetting(XmlDocument xmlDoc, string key) {
 			XmlNode rootNode = xmlDoc.SelectSingleNode("//appSettings");
 			if (rootNode != null) {
-				XmlNode foundNode = rootNode.SelectSingleNode(string.Format("//add[@key='{0}']", key));
+				XmlNode foundNode = rootNode.SelectSingleNode(string.Format("add[@key='{0}']", key));
 				if (foundNode != null) {
 					rootNode.RemoveChild(foundNode);
 				}
