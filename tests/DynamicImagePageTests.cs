@@ -24,6 +24,9 @@ namespace GarrirelTustena.Tests
             File.WriteAllText(Path.Combine(folder, "NoAutoSize.aspx"), page.Replace("runat=\"server\" ", "runat=\"server\" AutoSizeImage=\"false\" "));
             File.WriteAllText(Path.Combine(folder, "NoPeriod.aspx"), page.Replace("~/picture.png", "~/picture"));
             File.WriteAllText(Path.Combine(folder, "Missing.aspx"), page.Replace("~/picture.png", "~/missing.png"));
+            Directory.CreateDirectory(Path.Combine(folder, "other"));
+            File.Copy(Path.Combine(folder, "picture.png"), Path.Combine(folder, "other", "picture.png"));
+            File.WriteAllText(Path.Combine(folder, "Other.aspx"), page.Replace("~/picture.png", "~/other/picture.png"));
             File.WriteAllText(Path.Combine(folder, "App_Browsers", "test.browser"),
                 "<browsers><browser id=\"MonoHandheld\" parentID=\"Default\"><identification><userAgent match=\"MonoHandheld\" /></identification><capabilities>" +
                 "<capability name=\"screenPixelsWidth\" value=\"240\" /><capability name=\"screenPixelsHeight\" value=\"320\" />" +
@@ -100,9 +103,27 @@ namespace GarrirelTustena.Tests
         }
 
         [Fact]
-        public void SourceWithoutPeriodIsNamedByItsLastPathFragment()
+        public void CachedFileIsNamedByTheSourcesLastPathFragmentAndItsFolder()
         {
-            Assert.Equal("DynamicImages/picture_H180_W240.PNG", ImageUrl("/NoPeriod.aspx", "ColorHandheld/1.0"));
+            string folder = (site.Folder + "/").GetHashCode().ToString("X8");
+            Assert.Equal("DynamicImages/picture_" + folder + "_H180_W240.PNG", ImageUrl("/NoPeriod.aspx", "ColorHandheld/1.0"));
+            Assert.NotEqual(ImageUrl("/Default.aspx", "ColorHandheld/1.0"), ImageUrl("/Other.aspx", "ColorHandheld/1.0"));
+        }
+
+        [Fact]
+        public void WithoutConfiguredFolderAPageInASubfolderGetsTheImageFromTheApplicationsFolder()
+        {
+            using (WebSite plain = new WebSite("002_MobileDynamicImage/example", folder =>
+            {
+                string config = Path.Combine(folder, "web.config");
+                File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "<add key=\"MobileDynamicImage[^>]*>", ""));
+                Directory.CreateDirectory(Path.Combine(folder, "sub"));
+                File.Copy(Path.Combine(folder, "Default.aspx"), Path.Combine(folder, "sub", "Default.aspx"));
+            }))
+            {
+                string url = Regex.Match(plain.Get("/sub/Default.aspx", "ColorHandheld/1.0"), "<img src=\"([^\"]*)\"").Groups[1].Value;
+                Assert.Equal(new Size(240, 180), PngSize(plain.Fetch(new Uri(new Uri("http://site/sub/"), url).AbsolutePath, null, null)));
+            }
         }
 
         [Fact]

@@ -19,6 +19,9 @@ namespace MobileDynamicImage
 	[Editor(typeof(DynamicImageComponentEditor), typeof(ComponentEditor))]
 	[Description("Automatically converts images to the appropriate format and size for a mobile device"), DefaultProperty("DynamicImageSource"), Designer(typeof(DynamicImageDesigner))]
 	public class DynamicImage: System.Web.UI.MobileControls.Image {
+		// Held while a request checks for and writes a converted file, so two requests do not write one file at once.
+		private static readonly object saveLock = new object();
+
 		/// <summary>
 		/// Represents the path to the source image.     
 		/// </summary>
@@ -230,6 +233,7 @@ namespace MobileDynamicImage
 			string imagePath = determineSaveLocation();
 
 			//DETERMINE if dynamic image has been generated -- (there is a check before the Image is created)
+			lock(saveLock)
 			if(!File.Exists(imagePath + strDynamicImageName)) 
 			{
                 // Conversion only runs when no file with this name exists yet; an existing file is
@@ -243,7 +247,9 @@ namespace MobileDynamicImage
 				DynamicImageConverter.SaveDynamicImage(imgGeneratedImage,
 					targetType,
 					imagePath + strDynamicImageName);
+				imgGeneratedImage.Dispose();
 			}
+			imgLoadedImage.Dispose();
 
 			//SET URL
 			return determineSaveURL() + strDynamicImageName;         
@@ -288,8 +294,8 @@ namespace MobileDynamicImage
 
 
 		/// <summary>
-		/// Provides a unique name for the dynamic image, based on the source image name, mime type and dimensions
-		/// (Last_Path_Fragment_before_period_ImageDimensions.format) = myImage_H90_W90.GIF       
+		/// Provides a unique name for the dynamic image, based on the source image name and folder, mime type and dimensions
+		/// (Last_Path_Fragment_before_period_FolderHash_ImageDimensions.format) = myImage_1A2B3C4D_H90_W90.GIF       
 		/// </summary>
 		private string determineDynamicImageName(Size imageDimensions,
 			ImageFormatType targetFormat,
@@ -315,10 +321,11 @@ namespace MobileDynamicImage
 				// With no period in the last fragment the whole fragment is the name.
 				if(nEnd < 0)
 					nEnd = DynamicImageSource.Length - nStart;
-				strDynamicImageName = DynamicImageSource.Substring(nStart,nEnd);
+				// The folder goes in as a hash, so files of one name in different folders stay apart.
+				strDynamicImageName = DynamicImageSource.Substring(nStart,nEnd) + "_" + DynamicImageSource.Substring(0,nStart).GetHashCode().ToString("X8");
 			}   
 
-            // Example: a 90 by 120 target yields "logo_H90_W120".
+            // Example: a 90 by 120 target yields "logo_1A2B3C4D_H90_W120".
             strDynamicImageName = strDynamicImageName + "_H" + imageDimensions.Height + "_W" + imageDimensions.Width;
 
 			
@@ -334,7 +341,7 @@ namespace MobileDynamicImage
 					"_B" + ImageBrightness.GetHashCode();
 			}       
          
-			// The extension is the enum name, e.g. "logo_H90_W120.GIF".
+			// The extension is the enum name, e.g. "logo_1A2B3C4D_H90_W120.GIF".
 			strDynamicImageName = strDynamicImageName + "." + targetFormat.ToString();
 
 			return strDynamicImageName;
@@ -374,7 +381,7 @@ namespace MobileDynamicImage
 			else
 			{
 				//USES Application Path
-				string strPath = strAppPath + @"MobileDynamicImages\";
+				string strPath = strAppPath + "MobileDynamicImages" + Path.DirectorySeparatorChar;
 
 				if(!Directory.Exists(strPath))
 				{
@@ -409,9 +416,9 @@ namespace MobileDynamicImage
 			}
 			else
 			{
-                // Relative to the page, matching the default "MobileDynamicImages" folder under
-                // the application root.
-                return "MobileDynamicImages/";
+                // Rooted at the application, matching the default "MobileDynamicImages" folder under
+                // the application root from a page in any folder.
+                return ResolveUrl("~/MobileDynamicImages/");
 			}
 		}
 

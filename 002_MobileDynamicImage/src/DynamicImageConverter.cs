@@ -100,7 +100,10 @@ namespace MobileDynamicImage
 		{
 			switch (format)
 			{
-				case ImageFormatType.WBMP: File.WriteAllBytes(path, Wbmp(new Bitmap(image))); break;
+				case ImageFormatType.WBMP:
+					using (Bitmap bitmap = new Bitmap(image))
+						File.WriteAllBytes(path, Wbmp(bitmap));
+					break;
 				case ImageFormatType.PNG: image.Save(path, ImageFormat.Png); break;
 				case ImageFormatType.BMP: image.Save(path, ImageFormat.Bmp); break;
 				default: image.Save(path, ImageFormat.Gif); break;

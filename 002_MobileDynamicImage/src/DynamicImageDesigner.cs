@@ -136,14 +136,17 @@ namespace MobileDynamicImage
         _control.ScaleBasedOn, 
         _control.ScalePercent, 
         _control.MaintainAspectRatio);
+      System.Drawing.Image source = image;
       image = DynamicImageConverter.GenerateImage(image, 
         newsize, 
         true,
         _control.ImageDitherMethod,
         _control.ImageBrightness);
+      source.Dispose();
 
       // Saved as BMP regardless of what a device would prefer.
       image.Save(_path, System.Drawing.Imaging.ImageFormat.Bmp);
+      image.Dispose();
       _refresh = true;
     }
 

@@ -185,8 +185,9 @@ namespace MobileDynamicImage
             // showed.
             if(_scratchControl.DynamicImageSource != string.Empty)
             {
-                // Any failure in loading, sizing or generating is swallowed with no message, and
-                // the previews keep their last images.
+                // Any failure in loading, sizing or generating is shown in a message once the dialog is
+                // open (not for each change handler that runs while it is built), and the previews keep
+                // their last images.
                 try
                 {
                     System.Drawing.Image image = DynamicImageConverter.LoadImage(_scratchControl.DynamicImageSource);
@@ -207,12 +208,21 @@ namespace MobileDynamicImage
                         iPaqSize = image.Size;
                     }
 
+                    // The replaced previews and the loaded source are released once the new previews are shown.
+                    System.Drawing.Image[] replaced = { ericssonPreviewPictureBox.Image, nokiaPreviewPictureBox.Image, iPaqPreviewPictureBox.Image };
                     ericssonPreviewPictureBox.Image = DynamicImageConverter.GenerateImage(image, ericssonSize, false, _scratchControl.ImageDitherMethod, _scratchControl.ImageBrightness);
                     nokiaPreviewPictureBox.Image    = DynamicImageConverter.GenerateImage(image, nokiaSize, false, _scratchControl.ImageDitherMethod, _scratchControl.ImageBrightness);
                     iPaqPreviewPictureBox.Image     = DynamicImageConverter.GenerateImage(image, iPaqSize, true, _scratchControl.ImageDitherMethod, _scratchControl.ImageBrightness);
+                    image.Dispose();
+                    foreach(System.Drawing.Image old in replaced)
+                        if(old != null)
+                            old.Dispose();
                 }
-                catch
-                { }
+                catch(Exception error)
+                {
+                    if(Visible)
+                        MessageBox.Show(error.Message, "Error");
+                }
             }
         }
 
