@@ -15,7 +15,7 @@ namespace GarrirelTustena.Tests
     /// </summary>
     public class DynamicImageEditorTests : IDisposable
     {
-        static readonly string Picture = Path.Combine(WebSite.Root, "002_MobileDynamicImage", "example", "picture.png");
+        static readonly string Picture = Path.Combine(WebSite.Root, "MobileDynamicImage", "example", "picture.png");
         readonly string bmp = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
 
         public DynamicImageEditorTests()

@@ -9,11 +9,11 @@ using Xunit;
 namespace GarrirelTustena.Tests
 {
     /// <summary>
-    /// The 002 example as served, with a few more pages and one more device beside its own.
+    /// The mobile page example as served, with a few more pages and one more device beside its own.
     /// </summary>
     public class DynamicImageSite : IDisposable
     {
-        public readonly WebSite Site = new WebSite("002_MobileDynamicImage/example", folder =>
+        public readonly WebSite Site = new WebSite("MobileDynamicImage/example", folder =>
         {
             string images = Path.Combine(folder, "DynamicImages");
             if (Directory.Exists(images))
@@ -113,7 +113,7 @@ namespace GarrirelTustena.Tests
         [Fact]
         public void WithoutConfiguredFolderAPageInASubfolderGetsTheImageFromTheApplicationsFolder()
         {
-            using (WebSite plain = new WebSite("002_MobileDynamicImage/example", folder =>
+            using (WebSite plain = new WebSite("MobileDynamicImage/example", folder =>
             {
                 string config = Path.Combine(folder, "web.config");
                 File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "<add key=\"MobileDynamicImage[^>]*>", ""));

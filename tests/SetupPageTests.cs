@@ -59,7 +59,7 @@ namespace GarrirelTustena.Tests
         [Fact]
         public void FirstVisitWithoutConnectionSettingShowsTheLoginForm()
         {
-            using (WebSite site = new WebSite("003_GarrirelTustenaSetup", null))
+            using (WebSite site = new WebSite("Garrirel.Tustena.Setup", null))
             {
                 string page = site.Get(Page);
                 Assert.Contains("id=\"DBLogin\"", page);
@@ -73,7 +73,7 @@ namespace GarrirelTustena.Tests
         public void FailingConnectionSettingShowsBadConnectionStringAndTheLoginForm()
         {
             string setting = "<add key=\"Connection\" value=\"" + PageConnectionString("wrong").Replace("\"", "&quot;") + "\" />";
-            using (WebSite site = new WebSite("003_GarrirelTustenaSetup", AppSettings(setting)))
+            using (WebSite site = new WebSite("Garrirel.Tustena.Setup", AppSettings(setting)))
             {
                 string page = site.Get(Page);
                 Assert.Contains("id=\"BadConnectionString\"", page);
@@ -84,7 +84,7 @@ namespace GarrirelTustena.Tests
         [Fact]
         public void LoginInstallsTheSchemaIntoAnEmptyDatabaseAfterRejectingWrongCredentials()
         {
-            using (WebSite site = new WebSite("003_GarrirelTustenaSetup", null))
+            using (WebSite site = new WebSite("Garrirel.Tustena.Setup", null))
             {
                 Assert.Contains("Connection string is not valid, try again...", Login(site, "wrong"));
                 Assert.DoesNotContain("id=\"Critical\"", Login(site, "tustena"));
@@ -99,7 +99,7 @@ namespace GarrirelTustena.Tests
         public void FailingInstallBatchShowsTheCriticalPanelAndWritesNoSetupDate()
         {
             string script = "CREATE TABLE Version (Version varchar(20))\r\nGO\r\nINSERT INTO Nowhere VALUES (1)\r\nGO\r\n";
-            using (WebSite site = new WebSite("003_GarrirelTustenaSetup", AppSettings("", "tustena_0.sql", script)))
+            using (WebSite site = new WebSite("Garrirel.Tustena.Setup", AppSettings("", "tustena_0.sql", script)))
             {
                 string page = Login(site, "tustena");
                 Assert.Contains("Error during Database INSERT activity", page);
@@ -112,7 +112,7 @@ namespace GarrirelTustena.Tests
         public void InstalledSchemaWithoutSetupDateShowsAlreadyExistsAndContinueKeepsItAndRecordsTheSetup()
         {
             Sql(database, "CREATE TABLE Version (Version varchar(20)); INSERT INTO Version VALUES ('0')");
-            using (WebSite site = new WebSite("003_GarrirelTustenaSetup", null))
+            using (WebSite site = new WebSite("Garrirel.Tustena.Setup", null))
             {
                 string page = Login(site, "tustena");
                 Assert.Contains("id=\"AlreadyExists\"", page);
@@ -130,7 +130,7 @@ namespace GarrirelTustena.Tests
         [Fact]
         public void SetupDateWithoutSchemaShowsNotFirstSetupAndContinueGoesOnToTheUpdate()
         {
-            using (WebSite site = new WebSite("003_GarrirelTustenaSetup", AppSettings("<add key=\"SetupDate\" value=\"1/1/2026\" />")))
+            using (WebSite site = new WebSite("Garrirel.Tustena.Setup", AppSettings("<add key=\"SetupDate\" value=\"1/1/2026\" />")))
             {
                 string page = Login(site, "tustena");
                 Assert.Contains("id=\"NotFirstSetup\"", page);
@@ -145,7 +145,7 @@ namespace GarrirelTustena.Tests
         {
             Sql(database, "CREATE TABLE Version (Version varchar(20)); INSERT INTO Version VALUES ('1')");
             string script = "INSERT INTO Version (Version) VALUES ('2')\r\nGO\r\n";
-            using (WebSite site = new WebSite("003_GarrirelTustenaSetup", AppSettings("<add key=\"SetupDate\" value=\"1/1/2026\" />", "tustena_2.sql", script)))
+            using (WebSite site = new WebSite("Garrirel.Tustena.Setup", AppSettings("<add key=\"SetupDate\" value=\"1/1/2026\" />", "tustena_2.sql", script)))
             {
                 Assert.DoesNotContain("id=\"Critical\"", Login(site, "tustena"));
                 Assert.Equal("2", Sql(database, "SELECT max(Version) FROM Version"));
