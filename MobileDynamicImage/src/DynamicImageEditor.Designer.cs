@@ -22,7 +22,7 @@ namespace MobileDynamicImage
 			this.scaleOnLabel = new System.Windows.Forms.Label();
 			this.scaleOnComboBox = new System.Windows.Forms.ComboBox();
 			this.aspectCheckBox = new System.Windows.Forms.CheckBox();
-			this.transofrmGroupBox = new System.Windows.Forms.GroupBox();
+			this.transformGroupBox = new System.Windows.Forms.GroupBox();
 			this.ditherLabel = new System.Windows.Forms.Label();
 			this.ditherComboBox = new System.Windows.Forms.ComboBox();
 			this.brightnessPanel = new System.Windows.Forms.Panel();
@@ -45,7 +45,7 @@ namespace MobileDynamicImage
 			this.FileInfoGroupBox.SuspendLayout();
 			this.scalingGroupBox.SuspendLayout();
 			this.scalePanel.SuspendLayout();
-			this.transofrmGroupBox.SuspendLayout();
+			this.transformGroupBox.SuspendLayout();
 			this.brightnessPanel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.scalePercent)).BeginInit();
 			this.SuspendLayout();
@@ -150,15 +150,15 @@ namespace MobileDynamicImage
 			this.aspectCheckBox.Name = "aspectCheckBox";
 			this.aspectCheckBox.CheckedChanged += new System.EventHandler(this.aspectCheckBox_CheckedChanged);
 			//
-			// transofrmGroupBox
+			// transformGroupBox
 			//
-			this.transofrmGroupBox.Location = new System.Drawing.Point(12, 238);
-			this.transofrmGroupBox.Size = new System.Drawing.Size(330, 92);
-			this.transofrmGroupBox.Text = "Dithering";
-			this.transofrmGroupBox.Name = "transofrmGroupBox";
-			this.transofrmGroupBox.Controls.Add(this.ditherLabel);
-			this.transofrmGroupBox.Controls.Add(this.ditherComboBox);
-			this.transofrmGroupBox.Controls.Add(this.brightnessPanel);
+			this.transformGroupBox.Location = new System.Drawing.Point(12, 238);
+			this.transformGroupBox.Size = new System.Drawing.Size(330, 92);
+			this.transformGroupBox.Text = "Dithering";
+			this.transformGroupBox.Name = "transformGroupBox";
+			this.transformGroupBox.Controls.Add(this.ditherLabel);
+			this.transformGroupBox.Controls.Add(this.ditherComboBox);
+			this.transformGroupBox.Controls.Add(this.brightnessPanel);
 			//
 			// ditherLabel
 			//
@@ -285,7 +285,7 @@ namespace MobileDynamicImage
 			this.Controls.Add(this.iPaqPictureBox);
 			this.Controls.Add(this.FileInfoGroupBox);
 			this.Controls.Add(this.scalingGroupBox);
-			this.Controls.Add(this.transofrmGroupBox);
+			this.Controls.Add(this.transformGroupBox);
 			this.Controls.Add(this.okButton);
 			this.Controls.Add(this.cancelButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -298,7 +298,7 @@ namespace MobileDynamicImage
 			this.FileInfoGroupBox.ResumeLayout(false);
 			this.scalingGroupBox.ResumeLayout(false);
 			this.scalePanel.ResumeLayout(false);
-			this.transofrmGroupBox.ResumeLayout(false);
+			this.transformGroupBox.ResumeLayout(false);
 			this.brightnessPanel.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}

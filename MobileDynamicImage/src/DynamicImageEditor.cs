@@ -15,7 +15,7 @@ namespace MobileDynamicImage
         private System.Windows.Forms.OpenFileDialog openFileDialog2;		
         private System.Windows.Forms.OpenFileDialog imageSourceFileDialog;		
         private System.Windows.Forms.PictureBox ericssonPictureBox;		
-        private System.Windows.Forms.GroupBox transofrmGroupBox;		
+        private System.Windows.Forms.GroupBox transformGroupBox;		
         private System.Windows.Forms.Label ditherLabel;		
         private System.Windows.Forms.ComboBox ditherComboBox;		
         private System.Windows.Forms.Panel brightnessPanel;		
