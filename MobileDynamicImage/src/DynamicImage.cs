@@ -259,9 +259,7 @@ namespace MobileDynamicImage
        private Size GetDeviceScreenSize() 
         {
             MobileCapabilities dcDevInfo = (MobileCapabilities) Page.Request.Browser;
-            Int32 dcScreenWidth = dcDevInfo.ScreenPixelsWidth;
-            Int32 dcScreenHeight = dcDevInfo.ScreenPixelsHeight;                
-            return new Size(dcScreenWidth,dcScreenHeight);
+            return new Size(dcDevInfo.ScreenPixelsWidth,dcDevInfo.ScreenPixelsHeight);
         }
 
         private ImageFormatType determineMimeType()

@@ -43,8 +43,7 @@ namespace MobileDynamicImage
           new DesignerVerb("Property Builder and Preview", new EventHandler (this.OnPropertyBuilderVerb)),
         };
  
-        DesignerVerbCollection vCol = new DesignerVerbCollection(verbs);
-        return vCol;
+        return new DesignerVerbCollection(verbs);
       }
     }
  
@@ -58,7 +57,7 @@ namespace MobileDynamicImage
  
     protected virtual void OnInternalChange() 
     {
-      System.ComponentModel.ISite s = ((System.Web.UI.Control)(_control)).Site;
+      System.ComponentModel.ISite s = _control.Site;
       if (s != null)
       {
         IComponentChangeService srv = (IComponentChangeService)s.GetService(typeof(IComponentChangeService));

@@ -132,7 +132,7 @@ namespace MobileDynamicImage
                 // Setting Value or SelectedIndex can raise the change handlers, which call back
                 // into this method. They write back the same values, and these controls raise
                 // change events only when a value differs, so the re-entry ends.
-                scalePercent.Value = (decimal)_scratchControl.ScalePercent;
+                scalePercent.Value = _scratchControl.ScalePercent;
                 // Index 1 means width and any other value means height. This must stay in step
                 // with scaleOnComboBox_Changed.
                 if(_scratchControl.ScaleBasedOn == ScaleBasedOnType.Scaling_Width)
